@@ -303,7 +303,7 @@ public class CheckComplete : MonoBehaviour
 
         ENear _data1 = CheckData1.GetInst().GetNear(x + y * 5);
         if (GameData.GetInst().GetData(x + y * 5) != _data) return;
-        if (_data1 != ENear.Null) return;
+        if (_data1 != ENear.None) return;
 
         
         CheckData1.GetInst().SetNear(x + y * 5, _near);
@@ -322,7 +322,7 @@ public class CheckComplete : MonoBehaviour
 
         ENear _data2 = CheckData2.GetInst().GetNear(x + y * 5);
         if (GameData.GetInst().GetData(x + y * 5) != _data) return;
-        if (_data2 != ENear.Null) return;
+        if (_data2 != ENear.None) return;
 
 
         CheckData2.GetInst().SetNear(x + y * 5, _near);

@@ -346,6 +346,7 @@ public class newblock : MonoBehaviour
 
     private void SetDefaultRotate()
     {
+        rotate = false;
         rotateIndex = 0;
         transform.eulerAngles = new Vector3(0, 0, 0);
     }

@@ -18,16 +18,18 @@ public static class Commands
     public static bool Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        int column = 0, row = 0;
+        float seconds = 0;
         switch (words.Length == 0 ? "" : words[0])
         {
-            case "click":
+            case "click" when words.Length == 2:
                 Click(words[1]);
                 break;
             case "press":
                 Player.FingerDown(OnScreen(Piece().transform.position));
                 break;
-            case "move":
-                Move(int.Parse(words[1]), int.Parse(words[2]));
+            case "move" when words.Length == 3 && int.TryParse(words[1], out column) && int.TryParse(words[2], out row):
+                Move(column, row);
                 break;
             case "release":
                 Player.FingerUp();
@@ -42,8 +44,8 @@ public static class Commands
                 Player.Frame();
                 Player.Key(KeyCode.Escape, false);
                 break;
-            case "wait":
-                Frames((int)(float.Parse(words[1]) * 60));
+            case "wait" when words.Length == 2 && float.TryParse(words[1], out seconds):
+                Frames((int)(seconds * 60));
                 break;
             case "quit":
                 return false;

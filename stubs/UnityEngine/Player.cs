@@ -120,7 +120,7 @@ namespace UnityEngine
                 foreach (GameObject obj in objects)
                 {
                     BoxCollider2D box = obj.GetComponent<BoxCollider2D>();
-                    if (box != null && obj.activeInHierarchy && !pendingDestroy.Contains(box))
+                    if (box != null && obj.activeInHierarchy)
                     {
                         Vector3 local = obj.transform.InverseTransformPoint(world);
                         if (Mathf.Abs(local.x) <= box.size.x * 0.5f && Mathf.Abs(local.y) <= box.size.y * 0.5f)

@@ -155,7 +155,7 @@ public static class Commands
                 {
                     block cell = GameObjectManager.GetInst().GetCalmeviaBlock().transform.Find(row.ToString()).Find(column.ToString()).GetComponent<block>();
                     int data = cell.GetData();
-                    s.Append(" " + (data >= 1 && data <= 8 ? data.ToString() : cell.IsTemp() ? "+" : "."));
+                    s.Append(" " + (data >= 1 && data <= 8 ? data.ToString() : cell.GetComponent<SpriteRenderer>().sprite == cell.img[1] ? "+" : "."));
                 }
                 s.AppendLine();
             }

@@ -86,6 +86,23 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void TheScreenShowsThePreviewOnlyWhereTheGameDrawsIt()
+    {
+        Play();
+        Board(". . . . .", ". . . . .", ". . . . .", ". . . . .", ". 7 . . .");
+        Piece(7);
+        Drop(2, 0);
+        Piece(7);
+
+        Assert.Equal(". 7 7 + .", Run("press", "move 3 0").Split('\n')[6].Trim());
+        Run("release");
+
+        // The merged-away 7 at (2, 0) was previewed when it dropped, and holds 57 after the blast.
+        Assert.Equal(57, GameData.GetInst().GetData(2, 0));
+        Assert.Equal(". . . . .", Run("wait 2").Split('\n')[6].Trim());
+    }
+
+    [Fact]
     public void PricesRiseAndTooFewDiamondsBuyNothing()
     {
         Play();

@@ -54,12 +54,12 @@ public static class Commands
                 return true;
         }
         Frames(runOn);
-        return !Player.unloaded;
+        return !Player.quit;
     }
 
     static void Frames(int count)
     {
-        for (int i = 0; i < count && !Player.unloaded; i++)
+        for (int i = 0; i < count && !Player.quit; i++)
         {
             Player.Frame();
         }

@@ -12,7 +12,7 @@ public class AndroidEsc : MonoBehaviour {
         {
             if (Input.GetKey(KeyCode.Escape))
             {
-                Application.Unload();
+                Application.Quit();
             }
         }
 	}

@@ -19,8 +19,8 @@ namespace UnityEngine
         private static bool fingerUp;
         private static GameObject touched;
 
-        // Set by Application.Unload: the host stops running frames.
-        public static bool unloaded { get; internal set; }
+        // Set by Application.Quit: the host stops running frames.
+        public static bool quit { get; internal set; }
 
         public static void Frame()
         {
@@ -97,7 +97,7 @@ namespace UnityEngine
             keys.Clear();
             fingerHeld = fingerDown = fingerUp = false;
             touched = null;
-            unloaded = false;
+            quit = false;
             Time.time = 0;
             PlayerPrefs.Reset();
             Social.Reset();

@@ -31,9 +31,9 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
-        public static void Unload()
+        public static void Quit()
         {
-            Player.unloaded = true;
+            Player.quit = true;
         }
     }
 
@@ -51,6 +51,8 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition { get { return Player.finger; } }
+
+        public static int touchCount { get { return Player.fingerHeld ? 1 : 0; } }
 
         public static Touch GetTouch(int index)
         {

@@ -84,8 +84,9 @@ public class PixelSnap : MonoBehaviour
         {
             float assetsUpp = 1.0f / pp2dCam.assetsPixelsPerUnit;
 
-            float expectedPixelArtUpp = ppu / sprite.pixelsPerUnit;
+            if (sprite != null)
             {
+                float expectedPixelArtUpp = ppu / sprite.pixelsPerUnit;
                 canvasRes.x /= expectedPixelArtUpp;
                 canvasRes.y /= expectedPixelArtUpp;
             }

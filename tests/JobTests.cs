@@ -345,12 +345,16 @@ public class JobTests : GameTest
         GameObject probe = new GameObject("probe", typeof(SpriteRenderer), typeof(PixelSnap), typeof(SnapProbe));
         probe.GetComponent<SpriteRenderer>().sprite = new Sprite { pixelsPerUnit = 16 };
         probe.transform.position = new Vector3(1.01f, 2.02f, 5);
+        // A renderer with no sprite is snapped too.
+        GameObject blank = new GameObject("blank", typeof(SpriteRenderer), typeof(PixelSnap), typeof(SnapProbe));
+        blank.transform.position = new Vector3(3.01f, 4.02f, 5);
 
         Run("wait 0");
 
         Assert.NotEqual(start, GameObject.Find("Background").transform.position);
         Assert.Equal(new Vector3(1, 2, 5), probe.GetComponent<SnapProbe>().drawnAt);
         Assert.Equal(new Vector3(1.01f, 2.02f, 5), probe.transform.position);
+        Assert.Equal(new Vector3(3, 4, 5), blank.GetComponent<SnapProbe>().drawnAt);
     }
 
     private void GameOver()

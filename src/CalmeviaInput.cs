@@ -7,7 +7,10 @@ public class CalmeviaInput : MonoBehaviour {
     private static Vector3 interval;
 
     void Start () {
-        GetMousePositionWorld();
+        if (Input.touchCount > 0)
+        {
+            GetMousePositionWorld();
+        }
     }
 	
 	void Update () {

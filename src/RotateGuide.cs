@@ -19,7 +19,7 @@ public class RotateGuide : MonoBehaviour
 
     public void Reset()
     {
-        // Only the transform is reset; angle_z keeps its value.
+        angle_z = 0;
         transform.localRotation = Quaternion.identity;
     }
 
@@ -29,7 +29,7 @@ public class RotateGuide : MonoBehaviour
         {
             return;
         }
-        // Turns clockwise at 110 degrees per second; angle_z grows more negative without bound.
+        // Turns clockwise at 110 degrees per second; angle_z grows more negative until Reset.
         angle_z -= rotateSpeed * Time.deltaTime;
         transform.eulerAngles = new Vector3(0, 0, angle_z);
     }

@@ -348,6 +348,7 @@ public class newblock : MonoBehaviour
     {
         rotate = false;
         rotateIndex = 0;
+        x2height = false;
         transform.eulerAngles = new Vector3(0, 0, 0);
     }
 

@@ -68,42 +68,42 @@ public class block : MonoBehaviour {
         {
             case none:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[0];
+                    GetComponent<SpriteRenderer>().sprite = img[none];
                 }
                 break;
             case 1:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[2];
+                    GetComponent<SpriteRenderer>().sprite = img[one];
                 }
                 break;
             case 2:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[3];
+                    GetComponent<SpriteRenderer>().sprite = img[two];
                 }
                 break;
             case 3:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[4];
+                    GetComponent<SpriteRenderer>().sprite = img[three];
                 }
                 break;
             case 4:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[5];
+                    GetComponent<SpriteRenderer>().sprite = img[four];
                 }
                 break;
             case 5:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[6];
+                    GetComponent<SpriteRenderer>().sprite = img[five];
                 }
                 break;
             case 6:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[7];
+                    GetComponent<SpriteRenderer>().sprite = img[six];
                 }
                 break;
             case 7:
                 {
-                    GetComponent<SpriteRenderer>().sprite = img[8];
+                    GetComponent<SpriteRenderer>().sprite = img[merged_0];
                     // Value 7 restarts its three-frame animation from now.
                     aniIndex = 0;
                     startTime = Time.time;
@@ -116,7 +116,7 @@ public class block : MonoBehaviour {
             case 55:
             case 56:
             case 57:
-                GetComponent<SpriteRenderer>().sprite = img[0];
+                GetComponent<SpriteRenderer>().sprite = img[none];
                 break;
         }
     }
@@ -142,7 +142,7 @@ public class block : MonoBehaviour {
         }
 
         istemp = true;
-        GetComponent<SpriteRenderer>().sprite = img[1];
+        GetComponent<SpriteRenderer>().sprite = img[temp];
     }
 
     public void ResetTemp()
@@ -154,7 +154,7 @@ public class block : MonoBehaviour {
         }
 
         istemp = false;
-        GetComponent<SpriteRenderer>().sprite = img[0];
+        GetComponent<SpriteRenderer>().sprite = img[none];
     }
 
     /// <summary>

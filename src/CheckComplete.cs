@@ -301,9 +301,9 @@ public class CheckComplete : MonoBehaviour
         if (x < 0 || y < 0) return;
         if (x > 4 || y > 4) return;
 
-        ENear _data1 = CheckData1.GetInst().GetNear(x + y * 5);
+        ENear _near1 = CheckData1.GetInst().GetNear(x + y * 5);
         if (GameData.GetInst().GetData(x + y * 5) != _data) return;
-        if (_data1 != ENear.None) return;
+        if (_near1 != ENear.None) return;
 
         
         CheckData1.GetInst().SetNear(x + y * 5, _near);
@@ -320,9 +320,9 @@ public class CheckComplete : MonoBehaviour
         if (x < 0 || y < 0) return;
         if (x > 4 || y > 4) return;
 
-        ENear _data2 = CheckData2.GetInst().GetNear(x + y * 5);
+        ENear _near2 = CheckData2.GetInst().GetNear(x + y * 5);
         if (GameData.GetInst().GetData(x + y * 5) != _data) return;
-        if (_data2 != ENear.None) return;
+        if (_near2 != ENear.None) return;
 
 
         CheckData2.GetInst().SetNear(x + y * 5, _near);

@@ -128,31 +128,31 @@ public class CheckData2 : MonoBehaviour
     {
         int x = dropIndex % 5;
         int y = dropIndex / 5;
-        float a = 0.0f, b = 0.0f, c = 180.0f;
+        float posX = 0.0f, posY = 0.0f, posZ = 180.0f;
 
         if (x == 0)
-            a = -35.0f;
+            posX = -35.0f;
         else if (x == 1)
-            a = -17.5f;
+            posX = -17.5f;
         else if (x == 2)
-            a = 0.0f;
+            posX = 0.0f;
         else if (x == 3)
-            a = 17.5f;
+            posX = 17.5f;
         else
-            a = 35.0f;
+            posX = 35.0f;
 
         if (y == 0)
-            b = -35.0f;
+            posY = -35.0f;
         else if (y == 1)
-            b = -17.5f;
+            posY = -17.5f;
         else if (y == 2)
-            b = 0.0f;
+            posY = 0.0f;
         else if (y == 3)
-            b = 17.5f;
+            posY = 17.5f;
         else
-            b = 35.0f;
+            posY = 35.0f;
 
-        return new Vector3(a, b, c);
+        return new Vector3(posX, posY, posZ);
     }
 
     public void SetDropData(int data)

@@ -19,8 +19,7 @@ public class CalmeviaBlock : MonoBehaviour {
             {
                 // Needs children named "0" to "4" for rows, each with children "0" to "4" for
                 // columns. A missing name throws here.
-                GameObject temp = transform.Find(row.ToString()).Find(column.ToString()).gameObject;
-                blockList[column + row * 5] = temp;
+                blockList[column + row * 5] = transform.Find(row.ToString()).Find(column.ToString()).gameObject;
                 blockList[column + row * 5].GetComponent<block>().SetIndex(column, row);
             }
         }

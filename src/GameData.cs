@@ -237,15 +237,15 @@ public class GameData : MonoBehaviour
 		if ( nowDiamond > diamond) { nowDiamond -= 1; }
 		nowDiamond = diamond;
 
-		int num = nowDiamond;
+		int count = nowDiamond;
 		// Counts above 9999 are shown as "+9999".
-		if ( num > 9999 ) 
+		if ( count > 9999 ) 
 		{
-			num = 9999;
-			GameObjectManager.GetInst().GetDiamondCount().GetComponent<Text>().text = "+" + num;
+			count = 9999;
+			GameObjectManager.GetInst().GetDiamondCount().GetComponent<Text>().text = "+" + count;
 			return;
 		}
-		GameObjectManager.GetInst().GetDiamondCount().GetComponent<Text>().text = "" + num;
+		GameObjectManager.GetInst().GetDiamondCount().GetComponent<Text>().text = "" + count;
 	}
 
 	public int GetDiamond()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job in shared/JOBS.md, played through the host's scene and commands.
+/// One test for each thing the game offers the player, played through the host's scene and commands.
 /// </summary>
 public class JobTests : GameTest
 {

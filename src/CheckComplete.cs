@@ -129,8 +129,8 @@ public class CheckComplete : MonoBehaviour
             }
             
 
-            MergeAnimation.Getinst().SetEnable();
-            MergeAnimation.Getinst().FirstSetting1();
+            MergeAnimation.GetInst().SetEnable();
+            MergeAnimation.GetInst().FirstSetting1();
         }
         else
         {
@@ -185,8 +185,8 @@ public class CheckComplete : MonoBehaviour
             }
 
 
-            MergeAnimation.Getinst().SetEnable();
-            MergeAnimation.Getinst().FirstSetting2();
+            MergeAnimation.GetInst().SetEnable();
+            MergeAnimation.GetInst().FirstSetting2();
         }
         else
         {
@@ -274,7 +274,7 @@ public class CheckComplete : MonoBehaviour
             }
 
 
-            MergeAnimation.Getinst().SetEnable();
+            MergeAnimation.GetInst().SetEnable();
         }
         else
         {

@@ -22,7 +22,7 @@ public class MergeAnimation : MonoBehaviour
         inst = this;
     }
 
-    public static MergeAnimation Getinst()
+    public static MergeAnimation GetInst()
     {
         return inst;
     }
